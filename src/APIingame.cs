@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Photon behaviour with an empty Awake.
+/// </summary>
+public class APIingame : Photon.MonoBehaviour {
+
+        void Awake()
+        {
+        }
+}

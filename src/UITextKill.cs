@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Kill-feed line that switches itself off 3.5 seconds after each activation.
+/// </summary>
+public class UITextKill : MonoBehaviour {
+
+    [SerializeField]
+    private Text m_txtkiller;
+    [SerializeField]
+    private Text m_txtdie;
+    [SerializeField]
+    private Image m_imageGun;
+    void OnEnable()
+    {
+        StartCoroutine(off());
+    }
+    public void ShowInfo(string namekiller, string namedeath,Sprite typpegun)
+    {
+        m_txtkiller.text = namekiller;
+        m_txtdie.text = namedeath;
+        m_imageGun.sprite = typpegun;
+    }
+    IEnumerator off()
+    {
+        yield return new WaitForSeconds(3.5F);
+        // The line is deactivated, not destroyed.
+        gameObject.SetActive(false);
+
+    }
+}
