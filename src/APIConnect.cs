@@ -199,6 +199,7 @@ public class APIConnect : Photon.MonoBehaviour {
         if (PhotonNetwork.connected)
         {
             this.m_txtStatus.text = PhotonNetwork.countOfPlayers + " Users are online in " + PhotonNetwork.countOfRooms + " Rooms";
+            EnableButtonJoin();
         }
     }
 
@@ -271,8 +272,8 @@ public class APIConnect : Photon.MonoBehaviour {
                    m_numroompvp++;
                    // Every listed room must carry "C0" and "C1" properties, or the indexer lookup
                    // fails here.
-                   name = roominfo.customProperties["C1"].ToString();
-                   namemap = roominfo.customProperties["C0"].ToString();
+                   name = roominfo.customProperties["C0"].ToString();
+                   namemap = roominfo.customProperties["C1"].ToString();
                    i_Num++;
                    objRoomitem.transform.localScale = Vector3.one;
                    m_listRoomcreated.Add(objRoomitem);

@@ -45,7 +45,8 @@ public enum Team
     Spectators = 0,
     Terrorists = 1,
     CounterTerrorists = 2,
-    Zombies = 3
+    Zombies = 3,
+    none = 4
 }
 
 public enum WindowEnum

@@ -41,6 +41,11 @@ public class Node
 
     public Node[,] map;
 
+    void Start()
+    {
+        InitMap();
+    }
+
     void InitMap()
     {
         Debug.Log("Restart");

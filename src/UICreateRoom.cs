@@ -223,14 +223,14 @@ public class UICreateRoom : MonoBehaviour
         m_txtnumberbot.text = ManagerCorevalue.Instance.m_numberBotPVBot.ToString();
     }
     /// <summary>
-    /// Cycles 6..1: from 1 it wraps to 5 (set to 6, then decremented), otherwise it subtracts one.
+    /// Cycles 6..1: from 1 it wraps to 6 (set to 7, then decremented), otherwise it subtracts one.
     /// </summary>
     public void BackNumberBot()
     {
         int Valuetemp = ManagerCorevalue.Instance.m_numberBotPVBot;
         if (Valuetemp == 1)
         {
-            ManagerCorevalue.Instance.m_numberBotPVBot = 6;
+            ManagerCorevalue.Instance.m_numberBotPVBot = 7;
         }
         ManagerCorevalue.Instance.m_numberBotPVBot--;
         m_txtnumberbot.text = ManagerCorevalue.Instance.m_numberBotPVBot.ToString();

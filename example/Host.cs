@@ -1,0 +1,129 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Unity's part and no more: the objects that live across scenes, the scene builders, and typed
+/// lines that act as a player does, each followed by one frame.
+/// </summary>
+public class Host
+{
+    public const float FrameTime = 1f / 30;
+
+    /// <summary>
+    /// A fresh engine and cloud, with the menu scene "Connect" loaded.
+    /// </summary>
+    public static Host Start()
+    {
+        Engine.Reset();
+        PhotonCloud.Reset();
+        Scenes.Register();
+        new GameObject("ManagerCorevalue").AddComponent<ManagerCorevalue>();
+        GameObject sound = new GameObject("SoundManager");
+        sound.SetActive(false);
+        sound.AddComponent<SoundManager>().m_audisource = sound.AddComponent<AudioSource>();
+        Scenes.Fill(sound);
+        UnityEngine.Object.DontDestroyOnLoad(sound);
+        sound.SetActive(true);
+        SceneManager.LoadScene("Connect");
+        return new Host();
+    }
+
+    /// <summary>
+    /// Class.Method [arg], type OBJECT text, wait SECONDS, show, other-room NAME MODE MAP
+    /// PLAYERS/MAX, other-player NAME TEAM.
+    /// </summary>
+    public void Run(string line)
+    {
+        string[] words = line.Trim().Split(' ');
+        string rest = string.Join(" ", words.Skip(2));
+        switch (words[0])
+        {
+            case "":
+                break;
+            case "wait":
+                for (int i = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime); i > 1; i--)
+                {
+                    Engine.Frame(FrameTime);
+                }
+                break;
+            case "show":
+                foreach (Text text in Resources.FindObjectsOfTypeAll<Text>().Where(t => t.gameObject.activeInHierarchy))
+                {
+                    Console.WriteLine(text.name + ": " + text.text);
+                }
+                break;
+            case "type":
+                Find(words[1]).GetComponent<InputField>().text = rest;
+                break;
+            case "other-room":
+                string[] count = words[4].Split('/');
+                Hashtable properties = new Hashtable { { "C0", words[2] }, { "C1", words[3] } };
+                string[] players = Enumerable.Range(1, int.Parse(count[0])).Select(i => words[1] + " player " + i).ToArray();
+                PhotonCloud.AddRoom(PhotonNetwork.networkingPeer.CloudRegion, words[1], int.Parse(count[1]), properties, words[3], players);
+                break;
+            case "other-player":
+                PhotonCloud.AddPlayer(PhotonNetwork.room, words[1], new Hashtable()).SetTeam((PunTeams.Team)Enum.Parse(typeof(PunTeams.Team), rest));
+                break;
+            default:
+                Call(words[0], words.Length > 1 ? string.Join(" ", words.Skip(1)) : null);
+                break;
+        }
+        Engine.Frame(FrameTime);
+    }
+
+    /// <summary>
+    /// Calls the public method on the active component of that class, as a wired button does.
+    /// </summary>
+    void Call(string name, string arg)
+    {
+        string[] parts = name.Split('.');
+        Type type = typeof(UIMenu).Assembly.GetType(parts[0]);
+        Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
+        MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
+        if (target == null || method == null)
+        {
+            Console.WriteLine("Nothing active answers " + name);
+            return;
+        }
+        object[] args = arg == null ? new object[0] : new[] { Argument(arg, method.GetParameters()[0].ParameterType) };
+        try
+        {
+            method.Invoke(target, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            Console.Error.WriteLine(e.InnerException);
+        }
+    }
+
+    /// <summary>
+    /// An argument naming an object of the scene is that GameObject, or its component of the
+    /// parameter's type; else a string, int or float as the method takes.
+    /// </summary>
+    static object Argument(string arg, Type type)
+    {
+        if (type == typeof(GameObject))
+        {
+            return Find(arg);
+        }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            return Find(arg).GetComponent(type);
+        }
+        return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The scene's first object of that name, active or not.
+    /// </summary>
+    public static GameObject Find(string name)
+    {
+        return Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(g => g.name == name);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The local player's object in a match.
+/// </summary>
+public class Player : Bs
+{
+}
