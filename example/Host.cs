@@ -65,7 +65,7 @@ public class Host
                 string[] count = words[4].Split('/');
                 Hashtable properties = new Hashtable { { "C0", words[2] }, { "C1", words[3] } };
                 string[] players = Enumerable.Range(1, int.Parse(count[0])).Select(i => words[1] + " player " + i).ToArray();
-                PhotonCloud.AddRoom(PhotonNetwork.networkingPeer.CloudRegion, words[1], int.Parse(count[1]), properties, words[3], players);
+                PhotonCloud.AddRoom(PhotonNetwork.connected ? PhotonNetwork.networkingPeer.CloudRegion : PhotonHandler.BestRegionCodeInPreferences, words[1], int.Parse(count[1]), properties, words[3], players);
                 break;
             case "other-player":
                 PhotonCloud.AddPlayer(PhotonNetwork.room, words[1], new Hashtable()).SetTeam((PunTeams.Team)Enum.Parse(typeof(PunTeams.Team), rest));

@@ -219,6 +219,10 @@ public static class Scenes
                 {
                     value = Node(behaviour.gameObject, f.Name, false);
                 }
+                else if (type == typeof(Transform))
+                {
+                    value = Node(behaviour.gameObject, f.Name).transform;
+                }
                 else if (typeof(Component).IsAssignableFrom(type))
                 {
                     value = Node(behaviour.gameObject, f.Name).AddComponent(type);
@@ -229,7 +233,7 @@ public static class Scenes
                     value = Activator.CreateInstance(type);
                     ((UnityEngine.Object)value).name = f.Name;
                 }
-                else if (type.IsArray)
+                else if (type.IsArray && type.GetArrayRank() == 1)
                 {
                     value = Array.CreateInstance(type.GetElementType(), 0);
                 }
