@@ -56,9 +56,9 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = source.Clone(map);
-            foreach (Object part in map.Values)
+            foreach (Component part in map.Values.OfType<Component>())
             {
-                for (Type t = part.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                for (Type t = part.GetType(); t != typeof(Component); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
