@@ -53,7 +53,7 @@ public class Host
                 }
                 break;
             case "show":
-                foreach (Text text in Resources.FindObjectsOfTypeAll<Text>().Where(t => t.gameObject.activeInHierarchy))
+                foreach (Text text in Resources.FindObjectsOfTypeAll<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != string.Empty))
                 {
                     Console.WriteLine(text.name + ": " + text.text);
                 }

@@ -234,6 +234,7 @@ public class MatchTests : SceneTest
         Run("TimeSever.Exitgame", "");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("Connect", Application.loadedLevelName);
+        Assert.False(ManagerCorevalue.Instance.m_EndGameOnline);
     }
 
     [Fact]

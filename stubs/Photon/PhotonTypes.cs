@@ -57,8 +57,7 @@ public enum ClientState
 
 public enum PhotonTargets
 {
-    All,
-    Others
+    All
 }
 
 [AttributeUsage(AttributeTargets.Method)]
@@ -239,7 +238,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
     /// </summary>
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
-        foreach (PhotonView view in FindObjectsOfType<PhotonView>().Where(v => v.viewID == viewID && (target == PhotonTargets.All || v != this)))
+        foreach (PhotonView view in FindObjectsOfType<PhotonView>().Where(v => v.viewID == viewID))
         {
             foreach (Component c in view.gameObject.m_components.Where(c => c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Any(m => m.Name == methodName && m.IsDefined(typeof(PunRPC), true))))
             {

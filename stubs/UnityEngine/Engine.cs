@@ -85,7 +85,7 @@ namespace UnityEngine
         /// Calls the named method, private ones too, as Unity sends a message; an exception is
         /// printed and the frame goes on.
         /// </summary>
-        public static void Send(object target, string message, params object[] args)
+        internal static void Send(object target, string message, params object[] args)
         {
             MethodInfo m = Find(target.GetType(), message);
             if (m == null)
@@ -106,7 +106,7 @@ namespace UnityEngine
         /// <summary>
         /// Sends the message to every enabled behaviour of the scene.
         /// </summary>
-        public static void Broadcast(string message, params object[] args)
+        internal static void Broadcast(string message, params object[] args)
         {
             foreach (Behaviour b in GameObject.Scene().SelectMany(g => g.m_components).OfType<Behaviour>().ToArray())
             {
