@@ -40,7 +40,19 @@ public class Host
     /// </summary>
     public void Run(string line)
     {
-        string[] words = line.Trim().Split(' ');
+        try
+        {
+            Command(line.Trim().Split(' '));
+        }
+        catch (Exception e)
+        {
+            Console.Error.WriteLine(e.Message);
+        }
+        Engine.Frame(FrameTime);
+    }
+
+    void Command(string[] words)
+    {
         string rest = string.Join(" ", words.Skip(2));
         switch (words[0])
         {
@@ -74,7 +86,6 @@ public class Host
                 Call(words[0], words.Length > 1 ? string.Join(" ", words.Skip(1)) : null);
                 break;
         }
-        Engine.Frame(FrameTime);
     }
 
     /// <summary>
