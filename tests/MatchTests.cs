@@ -238,7 +238,7 @@ public class MatchTests : SceneTest
     }
 
     [Fact]
-    public void TimerCountsALossAndADrawAsNoWin()
+    public void TimerEndCountsALossAsNoWin()
     {
         Online(false);
         Run("UIIngame.ChooseTeamTerrorist", "UIIngame.SellectPlayerTeamTerrorist 1");

@@ -78,28 +78,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Takes the object out of the scene at once; a GameObject goes with its children.
+        /// Takes a GameObject and its children out of the scene at once.
         /// </summary>
         public static void Destroy(Object obj)
         {
-            GameObject g = obj as GameObject;
-            if (g == null)
-            {
-                Component c = obj as Component;
-                if (c != null && !IsNull(c))
-                {
-                    if (c is Behaviour)
-                    {
-                        ((Behaviour)c).Deactivate();
-                    }
-                    c.gameObject.m_components.Remove(c);
-                }
-                if (!ReferenceEquals(obj, null))
-                {
-                    obj.m_destroyed = true;
-                }
-                return;
-            }
+            GameObject g = (GameObject)obj;
             foreach (GameObject part in g.Tree())
             {
                 part.m_destroyed = true;
