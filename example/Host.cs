@@ -89,20 +89,23 @@ public class Host
     }
 
     /// <summary>
-    /// Calls the public method on the active component of that class, as a wired button does.
+    /// Calls the public method on the active component of that class, as a wired button does; a
+    /// method of several parameters takes one word each.
     /// </summary>
     void Call(string name, string arg)
     {
         string[] parts = name.Split('.');
         Type type = typeof(UIMenu).Assembly.GetType(parts[0]);
         Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
-        MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
+        string[] words = arg == null ? new string[0] : arg.Split(' ');
+        MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && (m.GetParameters().Length == words.Length || m.GetParameters().Length == 1));
         if (target == null || method == null)
         {
             Console.WriteLine("Nothing active answers " + name);
             return;
         }
-        object[] args = arg == null ? new object[0] : new[] { Argument(arg, method.GetParameters()[0].ParameterType) };
+        ParameterInfo[] parameters = method.GetParameters();
+        object[] args = parameters.Length == 1 ? new[] { Argument(arg, parameters[0].ParameterType) } : words.Select((w, i) => Argument(w, parameters[i].ParameterType)).ToArray();
         try
         {
             method.Invoke(target, args);
