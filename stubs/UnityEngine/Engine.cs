@@ -199,11 +199,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float realtimeSinceStartup
-        {
-            get { return (float)s_realtime; }
-        }
-
         public static float timeSinceLevelLoad
         {
             get { return (float)(s_time - s_levelLoad); }
