@@ -35,8 +35,8 @@ public class Host
     }
 
     /// <summary>
-    /// Class.Method [arg], type OBJECT text, wait SECONDS, show, other-room NAME MODE MAP
-    /// PLAYERS/MAX, other-player NAME TEAM.
+    /// [OBJECT/]Class.Method [arg], type OBJECT text, wait SECONDS, show, other-room NAME MODE MAP
+    /// PLAYERS/MAX [waiting|searching], other-player NAME TEAM.
     /// </summary>
     public void Run(string line)
     {
@@ -65,19 +65,24 @@ public class Host
                 }
                 break;
             case "show":
-                foreach (Text text in Resources.FindObjectsOfTypeAll<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != string.Empty))
+                foreach (Component shown in Resources.FindObjectsOfTypeAll<Component>().Where(c => c.gameObject.activeInHierarchy && Screen(c) != string.Empty))
                 {
-                    Console.WriteLine(text.name + ": " + text.text);
+                    Console.WriteLine(shown.name + ": " + Screen(shown));
                 }
                 break;
             case "type":
-                Find(words[1]).GetComponent<InputField>().text = rest;
+                Slider slider = Find(words[1]).GetComponent<Slider>();
+                if (slider != null)
+                {
+                    slider.value = float.Parse(rest, CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    Find(words[1]).GetComponent<InputField>().text = rest;
+                }
                 break;
             case "other-room":
-                string[] count = words[4].Split('/');
-                Hashtable properties = new Hashtable { { "C0", words[2] }, { "C1", words[3] } };
-                string[] players = Enumerable.Range(1, int.Parse(count[0])).Select(i => words[1] + " player " + i).ToArray();
-                PhotonCloud.AddRoom(PhotonNetwork.connected ? PhotonNetwork.networkingPeer.CloudRegion : PhotonHandler.BestRegionCodeInPreferences, words[1], int.Parse(count[1]), properties, words[3], players);
+                OtherRoom(words[1], words[2], words[3], words[4].Split('/'), words.Length > 5 ? words[5] : string.Empty);
                 break;
             case "other-player":
                 PhotonCloud.AddPlayer(PhotonNetwork.room, words[1], new Hashtable()).SetTeam((PunTeams.Team)Enum.Parse(typeof(PunTeams.Team), rest));
@@ -89,14 +94,61 @@ public class Host
     }
 
     /// <summary>
-    /// Calls the public method on the active component of that class, as a wired button does; a
-    /// method of several parameters takes one word each.
+    /// What the screen shows of a text, a toggle or a slider; empty for anything else.
+    /// </summary>
+    static string Screen(Component c)
+    {
+        if (c is Text)
+        {
+            return ((Text)c).text;
+        }
+        if (c is Toggle)
+        {
+            return ((Toggle)c).isOn ? "on" : "off";
+        }
+        if (c is Slider)
+        {
+            return ((Slider)c).value.ToString(CultureInfo.InvariantCulture);
+        }
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// A room that someone else made in the current region, with what the game's own master gives
+    /// its room: playing MAP (with its start time), or waiting with no level yet, or searching, its
+    /// players then carrying the matchmaking flag.
+    /// </summary>
+    static void OtherRoom(string name, string mode, string map, string[] count, string state)
+    {
+        Hashtable properties = new Hashtable { { "C0", mode }, { "C1", map }, { "CountSWAT", "0" }, { "CountTerrost", "0" } };
+        string level = null;
+        if (state != "waiting" && state != "searching")
+        {
+            properties.Add(RoomProperty.StartTime, PhotonNetwork.time);
+            level = map;
+        }
+        Room room = PhotonCloud.AddRoom(PhotonNetwork.connected ? PhotonNetwork.networkingPeer.CloudRegion : PhotonHandler.BestRegionCodeInPreferences, name, int.Parse(count[1]), properties, level);
+        for (int i = 1; i <= int.Parse(count[0]); i++)
+        {
+            Hashtable flag = new Hashtable();
+            if (state == "searching")
+            {
+                flag.Add(PlayerProperty.MatchmakingStatus, "1");
+            }
+            PhotonCloud.AddPlayer(room, name + " player " + i, flag);
+        }
+    }
+
+    /// <summary>
+    /// Calls the public method on the active component of that class, as a wired button does, or
+    /// on the one of OBJECT/Class.Method; a method of several parameters takes one word each.
     /// </summary>
     void Call(string name, string arg)
     {
-        string[] parts = name.Split('.');
+        string[] path = name.Split('/');
+        string[] parts = path[path.Length - 1].Split('.');
         Type type = typeof(UIMenu).Assembly.GetType(parts[0]);
-        Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
+        Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy && (path.Length == 1 || c.name == path[0]));
         string[] words = arg == null ? new string[0] : arg.Split(' ');
         MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && (m.GetParameters().Length == words.Length || m.GetParameters().Length == 1));
         if (target == null || method == null)

@@ -10,5 +10,6 @@ public static class Program
         {
             host.Run(line);
         }
+        PlayerPrefs.Save();
     }
 }

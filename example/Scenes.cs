@@ -46,6 +46,12 @@ public static class Scenes
         UICreateRoom creator = create.AddComponent<UICreateRoom>();
         creator.m_listmapifo = m_maps.Select((map, i) => new MapInfo { m_idmap = i, m_nameMap = map, m_nameScene = map, m_timeround = 300, m_avatar = Node(create, "Map" + map, i == 0) }).ToList();
         creator.m_mapcurr = creator.m_listmapifo[0];
+        creator.m_txtnameMap = Add<Text>(create, "m_txtnameMap");
+        creator.m_txtnameMap.text = m_maps[0];
+        Text players = Add<Text>(create, "m_txtnumberplayer");
+        players.text = "4";
+        Set(creator, "m_txtnumberplayer", players);
+        Set(creator, "m_maxPlayer", 4);
 
         GameObject offline = Node(root, "Offline", false);
         offline.AddComponent<UIPlayoffline>().m_creategame = create;
@@ -56,6 +62,7 @@ public static class Scenes
         ChooseServer chooser = online.AddComponent<ChooseServer>();
         APIConnect api = online.AddComponent<APIConnect>();
         Set(group, "m_connect", api);
+        group.m_loading = Loading(root, "ImageLoading");
         Set(api, "m_gameCreateRoom", create);
         Set(api, "m_prefabRoom", Prefab<UiRoomInfo>("RoomRow"));
         api.m_listArrow = new List<GameObject> { Node(online, "ArrowName", false), Node(online, "ArrowMap", false), Node(online, "ArrowPlayers", false), Node(online, "ArrowMode", false) };
@@ -85,7 +92,6 @@ public static class Scenes
         Add<Matchmaking>(root, "Matchmaking");
         Add<UIRoomData>(root, "PanelRoomData", false);
         Add<ServerOptions>(root, "ServerOptions");
-        Loading(root, "ImageLoading");
         Loading(root, "FaileJoin");
         Fill(root);
         root.SetActive(true);
@@ -115,7 +121,9 @@ public static class Scenes
         hud.m_groupsellectTeam = Node(hud.m_groupAll, "GroupSelectTeam");
         Add<TimeSever>(root, "Timer").m_panelGameOver = board.gameObject;
         Add<AudioSource>(root, "ObsCamera").gameObject.AddComponent<ObsCamera>();
-        Add<PhotonView>(root, "Game").gameObject.AddComponent<Game>();
+        PhotonView game = Add<PhotonView>(root, "Game");
+        game.viewID = 1;
+        game.gameObject.AddComponent<Game>();
         Add<TeamSelectGui>(root, "TeamSelectGui");
         Add<DemoFppGameCS>(root, "FPP-GAME-MAIN");
         Loading(root, "ImageLoading");
@@ -124,10 +132,9 @@ public static class Scenes
         Add<UITOPPlayer>(root, "TopPlayer");
         Add<NewBehaviourScript>(root, "Path");
         Add<TestCamera>(root, "Camera");
-        Add<UIFading>(root, "Fading");
-        PhotonView view = Add<PhotonView>(root, "PlayerNetwork");
-        view.viewID = 2;
-        view.observed = view.gameObject.AddComponent<PlayerNetworks>();
+        Text status = Add<Text>(hud.gameObject, "m_txtstutus");
+        Set(status.gameObject.AddComponent<UIFading>(), "m_txtText", status);
+        Set(hud, "m_txtstutus", status);
         Fill(root);
         root.SetActive(true);
     }
@@ -159,11 +166,11 @@ public static class Scenes
     }
 
     /// <summary>
-    /// An object that GameObject.Find reaches, with a hidden first child.
+    /// An object that GameObject.Find reaches, with a hidden first child, which is returned.
     /// </summary>
-    static void Loading(GameObject parent, string name)
+    static GameObject Loading(GameObject parent, string name)
     {
-        Node(Node(parent, name), "Image", false);
+        return Node(Node(parent, name), "Image", false);
     }
 
     static UIItemShop Gun(GameObject parent, int id, int price)

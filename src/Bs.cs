@@ -13,30 +13,49 @@ public class Bs : Photon.MonoBehaviour
 
     public static Game _Game
     {
-        get { return Found(ref m_game); }
+        get
+        {
+            if (m_game == null)
+            {
+                m_game = FindObjectOfType<Game>();
+            }
+            return m_game;
+        }
     }
 
     public static ObsCamera _ObsCamera
     {
-        get { return Found(ref m_obsCamera); }
+        get
+        {
+            if (m_obsCamera == null)
+            {
+                m_obsCamera = FindObjectOfType<ObsCamera>();
+            }
+            return m_obsCamera;
+        }
     }
 
     public static Player _Player
     {
-        get { return Found(ref m_player); }
+        get
+        {
+            if (m_player == null)
+            {
+                m_player = FindObjectOfType<Player>();
+            }
+            return m_player;
+        }
     }
 
     public static TeamSelectGui _TeamSelectGui
     {
-        get { return Found(ref m_teamSelectGui); }
-    }
-
-    static T Found<T>(ref T m_found) where T : Object
-    {
-        if (m_found == null)
+        get
         {
-            m_found = FindObjectOfType<T>();
+            if (m_teamSelectGui == null)
+            {
+                m_teamSelectGui = FindObjectOfType<TeamSelectGui>();
+            }
+            return m_teamSelectGui;
         }
-        return m_found;
     }
 }

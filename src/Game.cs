@@ -16,7 +16,10 @@ public class Game : Bs
 
     void Awake()
     {
-        m_modegamePlayPeople = !PhotonNetwork.offlineMode && "PVP".Equals(PhotonNetwork.room.customProperties["C0"]);
+        if (!PhotonNetwork.offlineMode && PhotonNetwork.room.customProperties["C0"].ToString() == "PVP")
+        {
+            m_modegamePlayPeople = true;
+        }
     }
 
     /// <summary>
@@ -32,7 +35,15 @@ public class Game : Bs
         }
         foreach (PhotonPlayer item in PhotonNetwork.otherPlayers)
         {
-            int m_idteam = item.GetTeam() == PunTeams.Team.blue ? 1 : item.GetTeam() == PunTeams.Team.red ? 2 : 0;
+            int m_idteam = 0;
+            if (item.GetTeam() == PunTeams.Team.blue)
+            {
+                m_idteam = 1;
+            }
+            else if (item.GetTeam() == PunTeams.Team.red)
+            {
+                m_idteam = 2;
+            }
             m_board.CreatePlayerScore(m_idteam, item.name, 0, 0, 0, 0);
         }
     }
@@ -53,13 +64,32 @@ public class Game : Bs
     /// </summary>
     public void CheckYouWinOrLoseSavData()
     {
-        PlayerView m_local = m_listplayer.Find(item => !item.bot);
+        PlayerView m_local = null;
+        foreach (PlayerView item in m_listplayer)
+        {
+            if (!item.bot && m_local == null)
+            {
+                m_local = item;
+            }
+        }
         if (m_local != null)
         {
-            bool m_win = m_local.team == Team.Terrorists ? UIIngame.Instance.TScore > UIIngame.Instance.CTScore : m_local.team == Team.CounterTerrorists && UIIngame.Instance.CTScore > UIIngame.Instance.TScore;
+            bool m_win = false;
+            if (m_local.team == Team.Terrorists)
+            {
+                m_win = UIIngame.Instance.TScore > UIIngame.Instance.CTScore;
+            }
+            else if (m_local.team == Team.CounterTerrorists)
+            {
+                m_win = UIIngame.Instance.CTScore > UIIngame.Instance.TScore;
+            }
             if (m_win)
             {
-                string m_key = ManagerCorevalue.Instance.m_isplayBot ? "WinPVBOT" : "WinPVP";
+                string m_key = "WinPVP";
+                if (ManagerCorevalue.Instance.m_isplayBot)
+                {
+                    m_key = "WinPVBOT";
+                }
                 PlayerPrefs.SetInt(m_key, PlayerPrefs.GetInt(m_key) + 1);
             }
         }
@@ -69,7 +99,15 @@ public class Game : Bs
 
     public int ReturnTerroist()
     {
-        return m_listplayer.FindAll(item => item.team == Team.Terrorists).Count;
+        int m_count = 0;
+        foreach (PlayerView item in m_listplayer)
+        {
+            if (item.team == Team.Terrorists)
+            {
+                m_count++;
+            }
+        }
+        return m_count;
     }
 
     public void ChatNow(string m_text)

@@ -35,6 +35,17 @@ public class ManagerCorevalue : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
+    /// <summary>
+    /// A room made online names its map in "C1": the map that ghf stores for the room.
+    /// </summary>
+    void OnJoinedRoom()
+    {
+        if (PhotonNetwork.room.customProperties.ContainsKey("C1"))
+        {
+            m_nameMap = PhotonNetwork.room.customProperties["C1"].ToString();
+        }
+    }
+
     void OnLeftRoom()
     {
         m_exitnoclick = false;

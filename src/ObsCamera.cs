@@ -18,6 +18,13 @@ public class ObsCamera : Bs
     /// </summary>
     public void ChangeCameraMode()
     {
-        m_cammode = m_cammode == CamMode.Free ? CamMode.thirdPerson2 : m_cammode + 1;
+        if (m_cammode == CamMode.Free)
+        {
+            m_cammode = CamMode.thirdPerson2;
+        }
+        else
+        {
+            m_cammode++;
+        }
     }
 }

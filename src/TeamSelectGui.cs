@@ -34,7 +34,8 @@ public class TeamSelectGui : Bs
     }
 
     /// <summary>
-    /// A new choice takes the place of the player spawned before.
+    /// A new choice takes the place of the player spawned before. The player's object is the
+    /// networked player: its own view sends its position and rotation through PlayerNetworks.
     /// </summary>
     void SpawnPlayer(Team m_team, int m_skin)
     {
@@ -42,24 +43,46 @@ public class TeamSelectGui : Bs
         {
             Destroy(_Player.gameObject);
         }
-        _Game.m_listplayer.RemoveAll(item => !item.bot);
+        for (int i = _Game.m_listplayer.Count - 1; i >= 0; i--)
+        {
+            if (!_Game.m_listplayer[i].bot)
+            {
+                _Game.m_listplayer.RemoveAt(i);
+            }
+        }
         GameObject m_obj = new GameObject(PhotonNetwork.playerName);
         m_obj.AddComponent<Player>();
+        PhotonView m_view = m_obj.AddComponent<PhotonView>();
+        m_view.viewID = PhotonNetwork.AllocateViewID();
+        m_view.observed = m_obj.AddComponent<PlayerNetworks>();
         _Game.m_listplayer.Add(new PlayerView { PlayerName = PhotonNetwork.playerName, team = m_team, skin = m_skin });
     }
 
     public void CreateBotOffline(int m_idteam)
     {
-        int m_number = _Game.m_listplayer.FindAll(item => item.bot).Count + 1;
+        int m_number = 1;
+        foreach (PlayerView item in _Game.m_listplayer)
+        {
+            if (item.bot)
+            {
+                m_number++;
+            }
+        }
         _Game.m_listplayer.Add(new PlayerView { PlayerName = "Bot " + m_number, team = (Team)m_idteam, plType = PlType.Bot });
     }
 
+    /// <summary>
+    /// Takes out the team's last bot.
+    /// </summary>
     public void RemoveBot(int m_idteam)
     {
-        PlayerView m_bot = _Game.m_listplayer.FindLast(item => item.bot && (int)item.team == m_idteam);
-        if (m_bot != null)
+        for (int i = _Game.m_listplayer.Count - 1; i >= 0; i--)
         {
-            _Game.m_listplayer.Remove(m_bot);
+            if (_Game.m_listplayer[i].bot && (int)_Game.m_listplayer[i].team == m_idteam)
+            {
+                _Game.m_listplayer.RemoveAt(i);
+                return;
+            }
         }
     }
 

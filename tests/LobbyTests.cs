@@ -33,7 +33,11 @@ public class LobbyTests : SceneTest
         Run("UICreateRoom.SellectMap 1");
         Assert.Equal("Italia", create.m_mapcurr.m_nameMap);
 
-        Run("UICreateRoom.Selecetvaluemaxplayer +", "UICreateRoom.Selecetvaluemaxplayer -", "UICreateRoom.Selecetvaluemaxplayer -");
+        Assert.Equal("4", Label("m_txtnumberplayer"));
+        for (int i = 0; i < 4; i++)
+        {
+            Run("UICreateRoom.Selecetvaluemaxplayer -");
+        }
         Assert.Equal("1", Label("m_txtnumberplayer"));
         for (int i = 0; i < 5; i++)
         {
@@ -60,6 +64,7 @@ public class LobbyTests : SceneTest
         Assert.Equal("USA", Application.loadedLevelName);
         Room room = PhotonNetwork.room;
         Assert.Equal("Den", room.name);
+        Assert.Equal(4, room.maxPlayers);
         Assert.Equal(PhotonNetwork.time, (double)room.customProperties["PropertyStartTime"], 1);
         Assert.Equal("0", room.customProperties["CountSWAT"]);
         RoomInfo listed = PhotonNetwork.GetRoomList().Single();
@@ -126,35 +131,37 @@ public class LobbyTests : SceneTest
         OtherRoom("Den", "PVP", "USA", 4, 1);
         Run("UIGroupOnline.ConnectGame", "", "APIConnect.CreateRoom", "type m_inputnamroom Den", "UICreateRoom.CreateRoom CreateRoom", "");
         Assert.True(Active("m_faineCreateRoom"));
+        Assert.False(Obj("ImageLoading").transform.GetChild(0).gameObject.activeSelf);
         Assert.Null(PhotonNetwork.room);
     }
 
     [Fact]
     public void RoomListCountsSkipsClosedRoomsAndSorts()
     {
-        OtherRoom("Bravo", "PVBOT", "Italia", 6, 2);
-        OtherRoom("Alpha", "PVP", "VietNam", 4, 1);
+        OtherRoom("Alpha", "PVP", "USA", 4, 1);
+        OtherRoom("Bravo", "PVBOT", "VietNam", 6, 3);
+        OtherRoom("Charlie", "PVP", "Italia", 4, 2);
         Hashtable closed = Props("PVP", "USA");
         closed.Add("CloseRoom", "CLose");
         PhotonCloud.AddRoom(PhotonHandler.BestRegionCodeInPreferences, "Closed", 4, closed, null, "c");
         PhotonCloud.SetPlayersOnMaster(PhotonHandler.BestRegionCodeInPreferences, 3);
         Run("wait 1.2");
-        Assert.Equal("8 Users are online in 3 Rooms", Label("m_txtStatus"));
-        Assert.Equal(new[] { "Bravo", "Alpha" }, Rows("m_txtNameRoom"));
+        Assert.Equal("11 Users are online in 4 Rooms", Label("m_txtStatus"));
+        Assert.Equal(new[] { "Alpha", "Bravo", "Charlie" }, Rows("m_txtNameRoom"));
         Assert.True(Obj("m_btJoin").GetComponent<Button>().interactable);
 
         Run("APIConnect.SortnameRoom ArrowName");
-        Assert.Equal(new[] { "Bravo", "Alpha" }, Rows("m_txtNameRoom"));
+        Assert.Equal(new[] { "Charlie", "Bravo", "Alpha" }, Rows("m_txtNameRoom"));
         Assert.Equal(180, Obj("ArrowName").transform.localRotation.z * 180, 0);
         Run("APIConnect.SortnameRoom ArrowName");
-        Assert.Equal(new[] { "Alpha", "Bravo" }, Rows("m_txtNameRoom"));
+        Assert.Equal(new[] { "Alpha", "Bravo", "Charlie" }, Rows("m_txtNameRoom"));
         Run("APIConnect.SortnameMap ArrowMap");
-        Assert.Equal(new[] { "VietNam", "Italia" }, Rows("m_txtNameMap"));
+        Assert.Equal(new[] { "VietNam", "USA", "Italia" }, Rows("m_txtNameMap"));
         Assert.False(Active("ArrowName"));
         Run("APIConnect.SortnamePlayer ArrowPlayers");
-        Assert.Equal(new[] { "2/6", "1/4" }, Rows("m_txtNumberplayer"));
+        Assert.Equal(new[] { "3/6", "2/4", "1/4" }, Rows("m_txtNumberplayer"));
         Run("APIConnect.SortnameMode ArrowMode");
-        Assert.Equal(new[] { "PVP", "PVBOT" }, Rows("m_txtmode"));
+        Assert.Equal(new[] { "PVP", "PVP", "PVBOT" }, Rows("m_txtmode"));
     }
 
     [Fact]
@@ -203,7 +210,10 @@ public class LobbyTests : SceneTest
         Run("wait 1.2");
         Assert.Equal("Europe", Label("m_txtServerCurr"));
         Assert.StartsWith("Ping: ", Label("m_txtping"));
-        Run("ChooseServer.ChangerSever jp", "");
+        Find<ChooseServer>().ChangerSever("jp");
+        Assert.False(Active("m_btReconnect"));
+        Assert.NotEqual("Can't connect to server!", Label("m_txtconnect"));
+        Run("", "");
         Assert.Equal(CloudRegionCode.jp, PhotonNetwork.networkingPeer.CloudRegion);
         Assert.Equal("Japan", Label("m_txtServerCurr"));
         Assert.False(Active("m_btReconnect"));
@@ -214,12 +224,14 @@ public class LobbyTests : SceneTest
     public void RegionProbeVisitsEveryRegionAndReturnsToTheHost()
     {
         PhotonCloud.AddRoom(CloudRegionCode.sa, "South", 4, Props("PVP", "USA"), null, "a", "b");
+        PhotonCloud.SetPlayersOnMaster(CloudRegionCode.usw, 4);
         Run("wait 1.2", "ChooseServer.CLickGetDataOtherServer");
         Assert.True(Active("m_imageWaitgetdata"));
         Assert.False(Active("BtServers"));
         Run("wait 26");
         Assert.Equal("(3 players Online , 1 Rooms)", Label("m_txtStatusSA"));
-        Assert.Equal("(1 players Online , 0 Rooms)", Label("m_txtStatusJp"));
+        Assert.Equal("(1 players Online , 0 Rooms)", Label("m_txtStatusUS"));
+        Assert.Equal("(5 players Online , 0 Rooms)", Label("m_txtStatusUSW"));
         Assert.Equal(CloudRegionCode.eu, PhotonNetwork.networkingPeer.CloudRegion);
         Assert.True(PhotonNetwork.connected);
         Assert.True(Active("BtServers"));
@@ -281,11 +293,16 @@ public class LobbyTests : SceneTest
         Run("wait 1.2", "UIGroupOnline.Quicklyplay", "");
         PhotonNetwork.player.SetTeam(PunTeams.Team.blue);
         PhotonCloud.AddPlayer(room, "Max", new Hashtable()).SetTeam(PunTeams.Team.red);
-        PhotonCloud.AddPlayer(room, "Eve", new Hashtable()).SetTeam(PunTeams.Team.red);
+        PhotonPlayer eve = PhotonCloud.AddPlayer(room, "Eve", new Hashtable());
+        eve.SetTeam(PunTeams.Team.red);
         Run("UIMenu.ShowGamObject PanelRoomData");
         Assert.Equal("1 Player", Label("m_txtNumberTeamTErrorist"));
         Assert.Equal("2 Players", Label("m_numberTeamSwat"));
         Assert.True(Active("m_joindterroist"));
         Assert.False(Active("m_joinswat"));
+        eve.SetTeam(PunTeams.Team.blue);
+        Run("");
+        Assert.Equal("2 Players", Label("m_txtNumberTeamTErrorist"));
+        Assert.Equal("1 Player", Label("m_numberTeamSwat"));
     }
 }

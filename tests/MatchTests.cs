@@ -40,6 +40,7 @@ public class MatchTests : SceneTest
         Assert.False(Active("TeamOffline") || Active("m_tempvbot"));
         Assert.True(Bs._Game.m_modegamePlayPeople);
         Assert.Empty(Bs._Game.m_listplayer);
+        Assert.Equal("Italia", PhotonNetwork.room.customProperties["map1"]);
     }
 
     [Fact]
@@ -130,8 +131,9 @@ public class MatchTests : SceneTest
         Assert.Equal("1", Label("m_txtnumberteam1Bot"));
         Assert.False(Active("m_btbackteam1"));
         Assert.Equal(1, Bs._Game.m_listplayer.Count(p => p.team == Team.Terrorists));
-        Run("UIIngame.AddBotOffline 2", "UIIngame.Removebot 2");
+        Run("UIIngame.AddBotOffline 2", "UIIngame.AddBotOffline 1", "UIIngame.Removebot 2");
         Assert.Equal("1", Label("m_txtnumberteam2Bot"));
+        Assert.Equal(new[] { Team.Terrorists, Team.CounterTerrorists, Team.Terrorists }, Bs._Game.m_listplayer.Select(p => p.team));
     }
 
     [Fact]
@@ -139,9 +141,12 @@ public class MatchTests : SceneTest
     {
         Offline();
         UIIngame hud = UIIngame.Instance;
-        Run("UIIngame.ChangervaluerLife 15", "UIIngame.ChangervaluerLife -5", "UIIngame.ChangervaluerArmor 40", "UIIngame.ChangerAvartatGun 31");
-        Assert.Equal("15", hud.m_txtlife.text);
+        Run("UIIngame.ChangervaluerLife 100");
+        Assert.NotEqual(Color.red, hud.m_txtlife.color);
+        Run("UIIngame.ChangervaluerLife 20");
         Assert.Equal(Color.red, hud.m_txtlife.color);
+        Run("UIIngame.ChangervaluerLife 0", "UIIngame.ChangervaluerLife -5", "UIIngame.ChangervaluerArmor 40", "UIIngame.ChangerAvartatGun 31");
+        Assert.Equal("0", hud.m_txtlife.text);
         Assert.Equal("40", hud.m_txtArmor.text);
         Assert.Equal(new[] { true, false, false }, new[] { hud.m_avatargun31, hud.m_avatargun43, hud.m_avatargun47 }.Select(g => g.activeSelf));
         Run("UIIngame.ShowHeadShoot", "wait 1.4");
@@ -209,6 +214,9 @@ public class MatchTests : SceneTest
         Run("UIIngame.SellectPlayerTeamCounterTerrorist 1");
         Assert.Equal("e 4:59", Label("m_txtTimeGame"));
         Room room = PhotonNetwork.room;
+        room.SetCustomProperties(new Hashtable { { RoomProperty.StartTime, PhotonNetwork.time - 54.5 } });
+        Run("");
+        Assert.Equal("e 4:05", Label("m_txtTimeGame"));
         room.SetCustomProperties(new Hashtable { { RoomProperty.StartTime, PhotonNetwork.time - 289.5 } });
         Run("");
         Assert.Equal("e 0:10", Label("m_txtTimeGame"));
@@ -237,15 +245,18 @@ public class MatchTests : SceneTest
         Assert.False(ManagerCorevalue.Instance.m_EndGameOnline);
     }
 
-    [Fact]
-    public void TimerEndCountsALossAsNoWin()
+    [Theory]
+    [InlineData("SellectPlayerTeamCounterTerrorist", 1, "m_ImageTerrorsitwin", "twin")]
+    [InlineData("SellectPlayerTeamTerrorist", 0, "m_imageNowin", null)]
+    public void TimerEndCountsALossOrADrawAsNoWin(string choose, int tScore, string image, string sound)
     {
         Online(false);
-        Run("UIIngame.ChooseTeamTerrorist", "UIIngame.SellectPlayerTeamTerrorist 1");
-        UIIngame.Instance.CTScore = 1;
+        Run("UIIngame." + choose + " 1");
+        UIIngame.Instance.TScore = tScore;
         PhotonNetwork.room.SetCustomProperties(new Hashtable { { RoomProperty.StartTime, PhotonNetwork.time - 300 } });
         Run("");
-        Assert.True(Active("m_imageSpawWin"));
+        Assert.True(Active(image));
+        Assert.Equal(sound, Bs._ObsCamera.audio.lastPlayed?.name);
         Assert.Equal(0, PlayerPrefs.GetInt("WinPVP") + PlayerPrefs.GetInt("WinPVBOT"));
     }
 
@@ -299,11 +310,13 @@ public class MatchTests : SceneTest
         Offline();
         UIIngame.Instance.m_showtxtkill.SpawnText("Ann", "Bot 1", 43);
         UIIngame.Instance.m_showtxtkill.SpawnText("Ann", "Bot 2", 7);
+        UIIngame.Instance.m_showtxtkill.SpawnText("Bot 1", "Ann", 31);
+        UIIngame.Instance.m_showtxtkill.SpawnText("Bot 2", "Ann");
         Transform feed = Obj("m_posspawn").transform;
-        Assert.Equal(1, feed.childCount);
+        Assert.Equal(3, feed.childCount);
         UITextKill line = feed.GetChild(0).GetComponent<UITextKill>();
         Assert.Equal(new[] { "Ann", "Bot 1" }, new[] { "m_txtkiller", "m_txtdie" }.Select(f => ((Text)typeof(UITextKill).GetField(f, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(line)).text));
-        Assert.Equal("imggun43", feed.GetChild(0).GetComponentInChildrenImage().sprite.name);
+        Assert.Equal(new[] { "imggun43", "m_imggun31", "imggun47" }, Enumerable.Range(0, 3).Select(i => feed.GetChild(i).GetComponentInChildrenImage().sprite.name));
         Run("wait 3.4");
         Assert.True(line.gameObject.activeSelf);
         Run("wait 0.2");
@@ -339,7 +352,9 @@ public class MatchTests : SceneTest
         Run("wait 2");
         Assert.False(Active("m_listB4TeamT") || Active("m_btchecktip4"));
 
+        Run("UIIngame.ExitGame", "");
         Online(false);
+        Assert.True(UIIngame.Instance != null);
         Assert.False(Active("m_listB1"));
     }
 
@@ -356,7 +371,8 @@ public class MatchTests : SceneTest
     public void RemoteCopySnapsToTheFirstUpdateThenEases()
     {
         Offline();
-        GameObject mine = Obj("PlayerNetwork2");
+        Run("UIIngame.SellectPlayerTeamCounterTerrorist 1");
+        GameObject mine = Obj("Ann1001");
         GameObject copy = (GameObject)Object.Instantiate(mine, Vector3.zero, Quaternion.identity);
         copy.GetComponent<PhotonView>().isMine = false;
         mine.transform.position = new Vector3(6, 0, 0);
@@ -377,10 +393,12 @@ public class MatchTests : SceneTest
         Run("");
         Assert.Equal(turned, Obj("Camera").transform.rotation);
         Run("wait 4");
-        Assert.True(Active("Fading"));
+        Assert.True(Active("m_txtstutus"));
         Run("wait 1");
-        Assert.False(Active("Fading"));
-        Assert.InRange(Obj("m_txtText").GetComponent<Text>().color.a, 0.29f, 0.31f);
+        Assert.False(Active("m_txtstutus"));
+        Assert.InRange(Obj("m_txtstutus").GetComponent<Text>().color.a, 0.29f, 0.31f);
+        Run("other-player Max red");
+        Assert.True(Active("m_txtstutus"));
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public static class PhotonNetwork
     internal static ClientState s_state;
     internal static int s_attempt;
     internal static bool s_offline;
+    internal static int s_viewID;
 
     public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
     public static PhotonPlayer player = new PhotonPlayer(string.Empty);
@@ -102,6 +103,14 @@ public static class PhotonNetwork
     public static int countOfPlayers
     {
         get { return countOfPlayersInRooms + countOfPlayersOnMaster; }
+    }
+
+    /// <summary>
+    /// A view ID of the local player's own, above the scene views' IDs.
+    /// </summary>
+    public static int AllocateViewID()
+    {
+        return ++s_viewID;
     }
 
     public static bool ConnectUsingSettings(string gameVersion)
@@ -351,6 +360,7 @@ public static class PhotonCloud
         PhotonNetwork.automaticallySyncScene = false;
         PhotonNetwork.isMessageQueueRunning = true;
         PhotonNetwork.s_attempt++;
+        PhotonNetwork.s_viewID = 1000;
     }
 
     /// <summary>

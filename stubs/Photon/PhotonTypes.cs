@@ -151,17 +151,13 @@ public class Room : RoomInfo
 
 public class PhotonPlayer
 {
-    private static int s_lastID;
     public string name = string.Empty;
     public ExitGames.Client.Photon.Hashtable customProperties = new ExitGames.Client.Photon.Hashtable();
 
     public PhotonPlayer(string name)
     {
         this.name = name;
-        ID = ++s_lastID;
     }
-
-    public int ID { get; private set; }
 }
 
 public class PunTeams

@@ -249,10 +249,16 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Drops every object not kept by DontDestroyOnLoad, then builds the named scene.
+        /// Drops every object not kept by DontDestroyOnLoad, then builds the named scene; a scene
+        /// that has no builder is logged, as Unity logs one missing from the build, and nothing loads.
         /// </summary>
         public static void LoadScene(string sceneName)
         {
+            if (!s_builders.ContainsKey(sceneName))
+            {
+                Debug.Log("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
+                return;
+            }
             foreach (GameObject g in GameObject.s_roots.Where(g => !g.m_keep).ToArray())
             {
                 Object.Destroy(g);

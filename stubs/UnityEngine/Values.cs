@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, which can't be had here: vectors, rotations, colours, maths,
-// random numbers, and the sound and picture assets (there is no sound device nor screen).
+// random numbers, and the sound and picture assets (there is no sound device nor screen: a sound
+// played is printed).
 using System;
 
 namespace UnityEngine
@@ -166,7 +167,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// There is no sound device: PlayOneShot keeps the last clip played.
+    /// There is no sound device: PlayOneShot prints the clip and keeps it as the last one played.
     /// </summary>
     public class AudioSource : Behaviour
     {
@@ -177,6 +178,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             lastPlayed = clip;
+            Console.WriteLine("Sound: " + clip.name + ", volume " + volume.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
