@@ -140,6 +140,26 @@ public class Host
     }
 
     /// <summary>
+    /// The object has that name, or one of its children's texts shows it (a room row shows its room).
+    /// </summary>
+    static bool Named(GameObject g, string name)
+    {
+        if (g.name == name)
+        {
+            return true;
+        }
+        for (int i = 0; i < g.transform.childCount; i++)
+        {
+            Text text = g.transform.GetChild(i).GetComponent<Text>();
+            if (text != null && text.text == name)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
     /// Calls the public method on the active component of that class, as a wired button does, or
     /// on the one of OBJECT/Class.Method; a method of several parameters takes one word each.
     /// </summary>
@@ -148,7 +168,7 @@ public class Host
         string[] path = name.Split('/');
         string[] parts = path[path.Length - 1].Split('.');
         Type type = typeof(UIMenu).Assembly.GetType(parts[0]);
-        Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy && (path.Length == 1 || c.name == path[0]));
+        Component target = type == null ? null : Resources.FindObjectsOfTypeAll<Component>().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy && (path.Length == 1 || Named(c.gameObject, path[0])));
         string[] words = arg == null ? new string[0] : arg.Split(' ');
         MethodInfo method = type == null || parts.Length < 2 ? null : type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && (m.GetParameters().Length == words.Length || m.GetParameters().Length == 1));
         if (target == null || method == null)
