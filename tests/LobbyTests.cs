@@ -138,15 +138,15 @@ public class LobbyTests : SceneTest
     [Fact]
     public void RoomListCountsSkipsClosedRoomsAndSorts()
     {
-        OtherRoom("Alpha", "PVP", "USA", 4, 1);
-        OtherRoom("Bravo", "PVBOT", "VietNam", 6, 3);
-        OtherRoom("Charlie", "PVP", "Italia", 4, 2);
+        OtherRoom("Alpha", "PVP", "USA", 4, 2);
+        OtherRoom("Bravo", "PVBOT", "VietNam", 6, 1);
+        OtherRoom("Charlie", "PVP", "Italia", 8, 2);
         Hashtable closed = Props("PVP", "USA");
         closed.Add("CloseRoom", "CLose");
         PhotonCloud.AddRoom(PhotonHandler.BestRegionCodeInPreferences, "Closed", 4, closed, null, "c");
         PhotonCloud.SetPlayersOnMaster(PhotonHandler.BestRegionCodeInPreferences, 3);
         Run("wait 1.2");
-        Assert.Equal("11 Users are online in 4 Rooms", Label("m_txtStatus"));
+        Assert.Equal("10 Users are online in 4 Rooms", Label("m_txtStatus"));
         Assert.Equal(new[] { "Alpha", "Bravo", "Charlie" }, Rows("m_txtNameRoom"));
         Assert.True(Obj("m_btJoin").GetComponent<Button>().interactable);
 
@@ -158,10 +158,16 @@ public class LobbyTests : SceneTest
         Run("APIConnect.SortnameMap ArrowMap");
         Assert.Equal(new[] { "VietNam", "USA", "Italia" }, Rows("m_txtNameMap"));
         Assert.False(Active("ArrowName"));
+        Run("APIConnect.SortnameMap ArrowMap");
+        Assert.Equal(new[] { "Italia", "USA", "VietNam" }, Rows("m_txtNameMap"));
         Run("APIConnect.SortnamePlayer ArrowPlayers");
-        Assert.Equal(new[] { "3/6", "2/4", "1/4" }, Rows("m_txtNumberplayer"));
+        Assert.Equal(new[] { "2/8", "2/4", "1/6" }, Rows("m_txtNumberplayer"));
+        Run("APIConnect.SortnamePlayer ArrowPlayers");
+        Assert.Equal(new[] { "1/6", "2/4", "2/8" }, Rows("m_txtNumberplayer"));
         Run("APIConnect.SortnameMode ArrowMode");
         Assert.Equal(new[] { "PVP", "PVP", "PVBOT" }, Rows("m_txtmode"));
+        Run("APIConnect.SortnameMode ArrowMode");
+        Assert.Equal(new[] { "PVBOT", "PVP", "PVP" }, Rows("m_txtmode"));
     }
 
     [Fact]

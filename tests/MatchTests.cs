@@ -248,6 +248,7 @@ public class MatchTests : SceneTest
     [Theory]
     [InlineData("SellectPlayerTeamCounterTerrorist", 1, "m_ImageTerrorsitwin", "twin")]
     [InlineData("SellectPlayerTeamTerrorist", 0, "m_imageNowin", null)]
+    [InlineData("SellectPlayerTeamCounterTerrorist", 0, "m_imageNowin", null)]
     public void TimerEndCountsALossOrADrawAsNoWin(string choose, int tScore, string image, string sound)
     {
         Online(false);
@@ -260,11 +261,14 @@ public class MatchTests : SceneTest
         Assert.Equal(0, PlayerPrefs.GetInt("WinPVP") + PlayerPrefs.GetInt("WinPVBOT"));
     }
 
-    [Fact]
-    public void ExitSavesTheEarningsAndLevelsUp()
+    [Theory]
+    [InlineData(275, 2)]
+    [InlineData(274, 1)]
+    public void ExitSavesTheEarningsAndLevelsUpOnTheNextLevelsNeed(float exp, int level)
     {
         PlayerPrefs.SetInt("Gold", 50);
-        PlayerPrefs.SetFloat("ExpCurrent", 90);
+        PlayerPrefs.SetInt("Level", 1);
+        PlayerPrefs.SetFloat("ExpCurrent", exp);
         Offline();
         Run("UIIngame.SellectPlayerTeamCounterTerrorist 1");
         PlayerView me = Bs._Game.m_listplayer.Single(p => !p.bot);
@@ -280,8 +284,8 @@ public class MatchTests : SceneTest
         Assert.False(Bs._ObsCamera.m_popupshow);
 
         Run("UIIngame.ExitGame", "");
-        Assert.Equal(new[] { 350, 1, 3, 2 }, new[] { "Gold", "Level", "Kill", "Deaths" }.Select(PlayerPrefs.GetInt));
-        Assert.Equal(115, PlayerPrefs.GetFloat("ExpCurrent"));
+        Assert.Equal(new[] { 350, level, 3, 2 }, new[] { "Gold", "Level", "Kill", "Deaths" }.Select(PlayerPrefs.GetInt));
+        Assert.Equal(exp + 25, PlayerPrefs.GetFloat("ExpCurrent"));
         Assert.Equal("Connect", Application.loadedLevelName);
         Assert.Equal("350", Label("Gold"));
         Assert.False(ManagerCorevalue.Instance.m_isdcgameclickexit);
