@@ -20,6 +20,7 @@ public class APIConnect : Photon.MonoBehaviour {
    private Text m_txtError;
    private string m_nameRoom = "MyRoom";
    InputField m_IFnamePlayer;
+   [SerializeField]
    InputField m_IFnameRoom;
 
    public bool m_sortNameDec;
@@ -211,12 +212,13 @@ public class APIConnect : Photon.MonoBehaviour {
 
    }
    /// <summary>
-   /// A "map2" key in the current room's properties marks a bot match; this reads
-   /// PhotonNetwork.room, so a current room must exist before the call.
+   /// Joins the room named in m_IFnameRoom; a "map2" key in that listed room's properties marks a
+   /// bot match.
    /// </summary>
    public void JoinRoom()
    {
-       bool ischeckobject = PhotonNetwork.room.customProperties.ContainsKey("map2");
+       m_nameRoom = m_IFnameRoom.text;
+       bool ischeckobject = Array.Exists(PhotonNetwork.GetRoomList(), room => room.name == m_nameRoom && room.customProperties.ContainsKey("map2"));
        if(ischeckobject)
        {
            ManagerCorevalue.Instance.m_isplayBot = true;

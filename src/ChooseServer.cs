@@ -232,7 +232,7 @@ public class ChooseServer : MonoBehaviour {
                break;
 
            // usw is the last region: the probe stops, the buttons return, and the client
-           // reconnects to ServerHost.
+           // reconnects to ServerHost, whether or not the usw connection came up.
            case ServerData.usw:
                strStatusServerUsw = (PhotonNetwork.countOfPlayers + " Users are online in " + PhotonNetwork.countOfRooms + " Rooms");
                m_txtStatusUSW.text = "(" + PhotonNetwork.countOfPlayers + " players Online , " + PhotonNetwork.countOfRooms + " Rooms)";
@@ -240,20 +240,17 @@ public class ChooseServer : MonoBehaviour {
                m_boolcheck = false;
                m_GroupBTSerrver.SetActive(true);
                m_imageWaitgetdata.SetActive(false);
-               if(PhotonNetwork.connected)
-               {
-                   PhotonNetwork.Disconnect();
-                   m_gettingdata = false;
-                   PhotonNetwork.ConnectToRegion(ServerHost, ManagerCorevalue.Instance.m_gameversion);
-               }
+               PhotonNetwork.Disconnect();
+               m_gettingdata = false;
+               PhotonNetwork.ConnectToRegion(ServerHost, ManagerCorevalue.Instance.m_gameversion);
                if (m_listbtoff.Count > 0)
                {
                    foreach (GameObject item in m_listbtoff)
                    {
                        item.SetActive(true);
                    }
-                   m_getdatanow = false;
                }
+               m_getdatanow = false;
               
                break;
 

@@ -135,9 +135,9 @@ public class UICreateRoom : MonoBehaviour
         // "CloseRoom" is exposed to the lobby even though this method does not set it, so rooms
         // start without that key.
         m_roomoption.customRoomPropertiesForLobby = new string[] { "C1", "C0","CloseRoom", "CountSWAT", "CountTerrost" };
-        // GameObject.Find returns null when the object is absent, and the ".gameObject" access
-        // then throws before the null check is reached.
-        GameObject imagloading = GameObject.Find("ImageLoading").gameObject;
+        // GameObject.Find returns null when the object is absent, and the loading image is then
+        // skipped.
+        GameObject imagloading = GameObject.Find("ImageLoading");
         if (imagloading != null)
         {
             imagloading.transform.GetChild(0).transform.SetActive(true);
@@ -162,7 +162,7 @@ public class UICreateRoom : MonoBehaviour
         {
             AdmobControl.Instance.showInterstitial();
         }
-        GameObject imagloading = GameObject.Find("ImageLoading").gameObject;
+        GameObject imagloading = GameObject.Find("ImageLoading");
         if (imagloading != null)
         {
             imagloading.transform.GetChild(0).transform.SetActive(true);

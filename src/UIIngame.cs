@@ -203,10 +203,10 @@ public class UIIngame : Photon.MonoBehaviour
         float m_expOld = PlayerPrefs.GetFloat("ExpCurrent");
         m_expOld += m_expearn;
         PlayerPrefs.SetFloat("ExpCurrent", m_expOld);
-        // Reads the entry for the next level (stored level + 1), so LevelConfig must list at least
-        // one level beyond the current one.
+        // Reads the entry for the next level (stored level + 1); at the last listed level there is
+        // none, and the level stays.
         int m_level = PlayerPrefs.GetInt("Level") + 1;
-        if (m_expOld >= LevelConfig.Instance.m_listdatalevel[m_level].m_expNeed)
+        if (m_level < LevelConfig.Instance.m_listdatalevel.Count && m_expOld >= LevelConfig.Instance.m_listdatalevel[m_level].m_expNeed)
         {
             int m_levelnow = PlayerPrefs.GetInt("Level");
             m_levelnow++;
@@ -553,7 +553,7 @@ public class UIIngame : Photon.MonoBehaviour
 
     /// <summary>
     /// Team 1 is terrorist and team 2 is SWAT. At 5 bots the add button hides, and below that the
-    /// remove button shows. Example: the 5th bot hides the add button.
+    /// remove button shows from 2 bots on. Example: the 5th bot hides the add button.
     /// </summary>
     public void AddBotOffline(int idteam)
     {
@@ -568,7 +568,7 @@ public class UIIngame : Photon.MonoBehaviour
             }
             else
             {
-                m_btbackteam1.SetActive(true);
+                m_btbackteam1.SetActive(m_numberbotTeamTerrorsi > 1);
 
             }
         }
@@ -583,7 +583,7 @@ public class UIIngame : Photon.MonoBehaviour
             }
             else
             {
-                m_btbackteam2.SetActive(true);
+                m_btbackteam2.SetActive(m_numbertemSWAP > 1);
 
             }
         }

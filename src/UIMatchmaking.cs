@@ -16,6 +16,7 @@ public class UIMatchmaking : MonoBehaviour
     public void Matchmaking()
     {
         m_ismatchmaking = true;
+        JoinRoomRandom();
     }
 
     void OnEnable()
@@ -41,12 +42,12 @@ public class UIMatchmaking : MonoBehaviour
                 m_timeMatchmaking--;
                 m_txtTimes.text = m_timeMatchmaking.ToString();
                 m_count = 0;
-            }
-            // The check runs every frame, so JoinRandomRoom is called on every frame while the
-            // seconds left are a multiple of 3, including at 30.
-            if (m_timeMatchmaking % 3 == 0)
-            {
-                JoinRoomRandom();
+                // JoinRandomRoom is called once at the start and each time the seconds left reach a
+                // multiple of 3.
+                if (m_timeMatchmaking % 3 == 0)
+                {
+                    JoinRoomRandom();
+                }
             }
 
             // When the countdown reaches 0, searching stops and the player falls back to a new bot
@@ -87,7 +88,7 @@ public class UIMatchmaking : MonoBehaviour
         roomOption.customRoomPropertiesForLobby = new string[] { "C1", "C0" };
 
 
-        GameObject m_objloading = GameObject.Find("ImageLoading").gameObject;
+        GameObject m_objloading = GameObject.Find("ImageLoading");
         if (m_objloading != null)
         {
             m_objloading.transform.GetChild(0).transform.SetActive(true);

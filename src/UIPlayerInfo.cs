@@ -27,8 +27,8 @@ public class UIPlayerInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// The bar runs from the current level's threshold to the next one, so LevelConfig needs
-    /// entries for both the stored level and the one after it.
+    /// The bar runs from the current level's threshold to the next one; at the last listed level
+    /// it ends at that level's own threshold.
     /// </summary>
     void LevelScroll()
     {
@@ -46,7 +46,7 @@ public class UIPlayerInfo : MonoBehaviour
 
     float MaxEXPSlider()
     {
-        int m_level = PlayerPrefs.GetInt("Level") + 1;
+        int m_level = Mathf.Min(PlayerPrefs.GetInt("Level") + 1, LevelConfig.Instance.m_listdatalevel.Count - 1);
         return LevelConfig.Instance.m_listdatalevel[m_level].m_expNeed;
     }
 

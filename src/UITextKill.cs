@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Kill-feed line that switches itself off 3.5 seconds after each activation.
+/// Kill-feed line that destroys itself 3.5 seconds after it is activated.
 /// </summary>
 public class UITextKill : MonoBehaviour {
 
@@ -26,8 +26,7 @@ public class UITextKill : MonoBehaviour {
     IEnumerator off()
     {
         yield return new WaitForSeconds(3.5F);
-        // The line is deactivated, not destroyed.
-        gameObject.SetActive(false);
+        Destroy(gameObject);
 
     }
 }

@@ -75,6 +75,7 @@ public class LobbyTests : SceneTest
     [Fact]
     public void CreateOfflineRoomMakesMyRoomWithBots()
     {
+        Obj("ImageLoading").SetActive(false);
         Run("UIMenu.ShowGroup Offline", "UIPlayoffline.OpenObject CreateRoom", "UICreateRoom.SellectMap -1", "UICreateRoom.CreateRoomOfline");
         Assert.Equal("VietNam", Application.loadedLevelName);
         Assert.Equal("My room", PhotonNetwork.room.name);
@@ -168,6 +169,9 @@ public class LobbyTests : SceneTest
         Assert.Equal(new[] { "PVP", "PVP", "PVBOT" }, Rows("m_txtmode"));
         Run("APIConnect.SortnameMode ArrowMode");
         Assert.Equal(new[] { "PVBOT", "PVP", "PVP" }, Rows("m_txtmode"));
+
+        Run("type m_IFnameRoom Bravo", "APIConnect.JoinRoom", "");
+        Assert.Equal("Bravo", PhotonNetwork.room.name);
     }
 
     [Fact]
@@ -242,6 +246,26 @@ public class LobbyTests : SceneTest
         Assert.True(PhotonNetwork.connected);
         Assert.True(Active("BtServers"));
         Assert.False(Active("m_btReconnect"));
+
+        Run("ChooseServer.CLickGetDataOtherServer");
+        Probing("USA, East");
+        Run("");
+        PhotonCloud.m_refuse = true;
+        Probing("USA, West");
+        Run("");
+        PhotonCloud.m_refuse = false;
+        Assert.False(PhotonNetwork.connected);
+        Run("wait 3.2");
+        Assert.Equal(CloudRegionCode.eu, PhotonNetwork.networkingPeer.CloudRegion);
+        Assert.Equal("Europe", Label("m_txtServerCurr"));
+    }
+
+    void Probing(string region)
+    {
+        for (int i = 0; i < 900 && Label("m_txtgetdataStatus") != "Get data from server " + region + "..."; i++)
+        {
+            Run("");
+        }
     }
 
     [Fact]
@@ -251,6 +275,7 @@ public class LobbyTests : SceneTest
         Assert.Equal("29", Label("m_txtTimes"));
         Run("UIMatchmaking.CancelMatchmaking", "wait 2");
         Assert.Equal(30, Find<UIMatchmaking>().m_timeMatchmaking);
+        Obj("ImageLoading").SetActive(false);
         Run("UIMatchmaking.Matchmaking", "wait 30", "");
         Assert.Contains(Application.loadedLevelName, Scenes.m_maps);
         Assert.Equal(6, PhotonNetwork.room.maxPlayers);

@@ -118,6 +118,7 @@ public class MatchTests : SceneTest
     public void OfflineBotsStayBetweenOneAndFiveATeam()
     {
         Offline();
+        Assert.False(Active("m_btbackteam1") || Active("m_btbackteam2"));
         for (int i = 0; i < 4; i++)
         {
             Run("UIIngame.AddBotOffline 1");
@@ -262,12 +263,13 @@ public class MatchTests : SceneTest
     }
 
     [Theory]
-    [InlineData(275, 2)]
-    [InlineData(274, 1)]
-    public void ExitSavesTheEarningsAndLevelsUpOnTheNextLevelsNeed(float exp, int level)
+    [InlineData(275, 1, 2)]
+    [InlineData(274, 1, 1)]
+    [InlineData(500000, 99, 99)]
+    public void ExitSavesTheEarningsAndLevelsUpOnTheNextLevelsNeed(float exp, int start, int level)
     {
         PlayerPrefs.SetInt("Gold", 50);
-        PlayerPrefs.SetInt("Level", 1);
+        PlayerPrefs.SetInt("Level", start);
         PlayerPrefs.SetFloat("ExpCurrent", exp);
         Offline();
         Run("UIIngame.SellectPlayerTeamCounterTerrorist 1");
@@ -324,7 +326,7 @@ public class MatchTests : SceneTest
         Run("wait 3.4");
         Assert.True(line.gameObject.activeSelf);
         Run("wait 0.2");
-        Assert.False(line.gameObject.activeSelf);
+        Assert.Equal(0, feed.childCount);
     }
 
     [Fact]

@@ -94,6 +94,12 @@ public class MenuTests : SceneTest
         Run("type m_inputnameplayer Zed", "UIPlayerInfo.ChangerNamePlayer");
         Assert.Equal("Zed", Label("NamePlayer"));
         Assert.Equal("Zed", PlayerPrefs.GetString("NamePlayer"));
+
+        Obj("Profile").SetActive(false);
+        PlayerPrefs.SetInt("Level", 99);
+        Run("UIMenu.ShowGamObject Profile");
+        Assert.Equal("Level 100", Label("m_txtLevel"));
+        Assert.Equal(495000f, bar.maxValue);
     }
 
     [Fact]

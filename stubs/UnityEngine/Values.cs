@@ -133,6 +133,11 @@ namespace UnityEngine
         {
             return (int)Math.Floor(f);
         }
+
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
     }
 
     public static class Random
