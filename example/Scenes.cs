@@ -128,7 +128,7 @@ public static class Scenes
         Add<DemoFppGameCS>(root, "FPP-GAME-MAIN");
         Loading(root, "ImageLoading");
         Add<UIChat>(root, "Chat");
-        Add<ghf>(root, "ghf");
+        Add<RoomMapName>(root, "RoomMapName");
         Add<UITOPPlayer>(root, "TopPlayer");
         Add<NewBehaviourScript>(root, "Path");
         Add<TestCamera>(root, "Camera");

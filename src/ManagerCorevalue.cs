@@ -36,7 +36,7 @@ public class ManagerCorevalue : MonoBehaviour
     }
 
     /// <summary>
-    /// A room made online names its map in "C1": the map that ghf stores for the room.
+    /// A room made online names its map in "C1": the map that RoomMapName stores for the room.
     /// </summary>
     void OnJoinedRoom()
     {

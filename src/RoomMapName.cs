@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using ExitGames.Client.Photon;
 
-public class ghf : Photon.MonoBehaviour {
+public class RoomMapName : Photon.MonoBehaviour {
     string ss;
     void Start () {
         // Only the master client writes the map name into the room properties; the others only
@@ -10,22 +10,22 @@ public class ghf : Photon.MonoBehaviour {
         if (PhotonNetwork.isMasterClient)
         {
             Debug.Log("CRE");
-            ExitGames.Client.Photon.Hashtable hastPosition = new ExitGames.Client.Photon.Hashtable();
+            ExitGames.Client.Photon.Hashtable roomProps = new ExitGames.Client.Photon.Hashtable();
             string mapname = ManagerCorevalue.Instance.m_nameMap;
             // Only these three map names are stored; any other name leaves the hashtable empty.
             if (mapname == "Italia")
             {
-                hastPosition.Add("map1", "Italia");
+                roomProps.Add("map1", "Italia");
             }
             if (mapname == "USA")
             {
-                hastPosition.Add("map1", "USA");
+                roomProps.Add("map1", "USA");
             }
             if (mapname == "VietNam")
             {
-                hastPosition.Add("map1", "VietNam");
+                roomProps.Add("map1", "VietNam");
             }
-            PhotonNetwork.room.SetCustomProperties(hastPosition, null, false);
+            PhotonNetwork.room.SetCustomProperties(roomProps, null, false);
         }
         Debug.Log(PhotonNetwork.room.customProperties.Count);
 	}
