@@ -130,7 +130,7 @@ public static class Scenes
         Add<UIChat>(root, "Chat");
         Add<RoomMapName>(root, "RoomMapName");
         Add<UITOPPlayer>(root, "TopPlayer");
-        Add<NewBehaviourScript>(root, "Path");
+        Add<PathGrid>(root, "PathGrid");
         Add<TestCamera>(root, "Camera");
         Text status = Add<Text>(hud.gameObject, "m_txtstutus");
         Set(status.gameObject.AddComponent<UIFading>(), "m_txtText", status);

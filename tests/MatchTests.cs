@@ -411,7 +411,7 @@ public class MatchTests : SceneTest
     public void PathGridIsBuiltFromTheLevelString()
     {
         Offline();
-        NewBehaviourScript.Node[,] map = Find<NewBehaviourScript>().map;
+        PathGrid.Node[,] map = Find<PathGrid>().map;
         Assert.Equal(new[] { 'a', 'b', 'x', 'x', '-' }, new[] { map[1, 2], map[5, 2], map[3, 1], map[3, 3], map[6, 4] }.Select(n => n.type));
         Assert.Equal(2, map[5, 2].y);
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Linq;
 
 
-public class NewBehaviourScript : Bs {
+public class PathGrid : Bs {
 
     /// <summary>
     /// Rows are split on '\n'; '\r' and other characters are skipped. The string starts with a line
