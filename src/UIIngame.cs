@@ -14,7 +14,7 @@ public class UIIngame : Photon.MonoBehaviour
 {
     public static UIIngame m_instance;
 
-    private TeamSelectGui m_game;
+    private TeamSelectGui m_teamSelectGui;
     public UIBoadScore m_boadscore;
     private bool m_ishowscore;
 
@@ -26,9 +26,9 @@ public class UIIngame : Photon.MonoBehaviour
     [SerializeField]
     private GameObject m_TeamOnline, m_Teamoffline, m_tempvbot;
 
-    private int m_numberbotTeamTerrorsi;
+    private int m_numberbotTeamTerrorist;
 
-    private int m_numbertemSWAP;
+    private int m_numberbotTeamSwat;
 
     public GameObject m_btbackteam1, m_btbackteam2, m_btNextteam1, m_btNextteam2;
     public Text m_txtnumberteam1Bot, m_txtnumberteam2Bot;
@@ -95,7 +95,7 @@ public class UIIngame : Photon.MonoBehaviour
 
 
         m_txtnameplayer.text = PhotonNetwork.playerName;
-        m_game = FindObjectOfType<TeamSelectGui>();
+        m_teamSelectGui = FindObjectOfType<TeamSelectGui>();
         // Only non-master clients read the room's "C0" mode here; the master sets m_isplayBot when
         // it creates the bot room.
         if (!PhotonNetwork.isMasterClient)
@@ -164,7 +164,7 @@ public class UIIngame : Photon.MonoBehaviour
         if (ManagerCorevalue.Instance.m_isplayBot)
         {
             HidenAllOBJ();
-            m_game.ChosseTeamCounterTerrorist();
+            m_teamSelectGui.ChosseTeamCounterTerrorist();
 
         }
 
@@ -444,7 +444,7 @@ public class UIIngame : Photon.MonoBehaviour
 
     public void ChooseTeamTerrorist()
     {
-        m_game.ChosseTeamTerrorist();
+        m_teamSelectGui.ChosseTeamTerrorist();
         if (m_ishelpbool)
         {
             m_help.idteam = 1;
@@ -474,7 +474,7 @@ public class UIIngame : Photon.MonoBehaviour
 
     public void ChooseTeamCounterTerrorist()
     {
-        m_game.ChosseTeamCounterTerrorist();
+        m_teamSelectGui.ChosseTeamCounterTerrorist();
         if (m_ishelpbool)
         {
             m_help.idteam = 2;
@@ -489,9 +489,9 @@ public class UIIngame : Photon.MonoBehaviour
         m_groupTerorists.SetActive(false);
     }
 
-    public void SellectPlayerTeamTerrorist(int idskinn)
+    public void SellectPlayerTeamTerrorist(int idskin)
     {
-        m_game.ChoosePlayerTeamTerriorist(idskinn);
+        m_teamSelectGui.ChoosePlayerTeamTerriorist(idskin);
         m_groupAll.SetActive(false);
         if (m_ishelpbool)
         {
@@ -499,9 +499,9 @@ public class UIIngame : Photon.MonoBehaviour
         }
     }
 
-    public void SellectPlayerTeamCounterTerrorist(int idskin2)
+    public void SellectPlayerTeamCounterTerrorist(int idskin)
     {
-        m_game.ChoosePlayerTeamCounterTerriorist(idskin2);
+        m_teamSelectGui.ChoosePlayerTeamCounterTerriorist(idskin);
         m_groupAll.SetActive(false);
         m_tempvbot.SetActive(false);
         if (m_ishelpbool)
@@ -513,15 +513,15 @@ public class UIIngame : Photon.MonoBehaviour
     /// <summary>
     /// In PVBOT the team is always counter-terrorist; only the skin is chosen.
     /// </summary>
-    public void SellectPlayerPlayPVBOT(int idskin3)
+    public void SellectPlayerPlayPVBOT(int idskin)
     {
-        m_game.ChosseTeamCounterTerrorist();
+        m_teamSelectGui.ChosseTeamCounterTerrorist();
         m_groupAll.SetActive(false);
         m_tempvbot.SetActive(false);
         TeamSelectGui m_gui = FindObjectOfType<TeamSelectGui>();
         if (m_gui != null)
         {
-            m_gui.ChoosePlaySkinBot(idskin3);
+            m_gui.ChoosePlaySkinBot(idskin);
         }
         if (m_ishelpbool)
         {
@@ -542,7 +542,7 @@ public class UIIngame : Photon.MonoBehaviour
 
     public void ChooseSkinnPlaywithbot(int id)
     {
-        m_game.ChoosePlaySkinBot(id);
+        m_teamSelectGui.ChoosePlaySkinBot(id);
         m_groupAll.SetActive(false);
         if (m_ishelpbool)
         {
@@ -559,31 +559,31 @@ public class UIIngame : Photon.MonoBehaviour
     {
         if (idteam == 1)
         {
-            m_numberbotTeamTerrorsi++;
-            m_game.CreateBotOffline(idteam);
-            m_txtnumberteam1Bot.text = m_numberbotTeamTerrorsi.ToString();
-            if (m_numberbotTeamTerrorsi >= 5)
+            m_numberbotTeamTerrorist++;
+            m_teamSelectGui.CreateBotOffline(idteam);
+            m_txtnumberteam1Bot.text = m_numberbotTeamTerrorist.ToString();
+            if (m_numberbotTeamTerrorist >= 5)
             {
                 m_btNextteam1.SetActive(false);
             }
             else
             {
-                m_btbackteam1.SetActive(m_numberbotTeamTerrorsi > 1);
+                m_btbackteam1.SetActive(m_numberbotTeamTerrorist > 1);
 
             }
         }
         if (idteam == 2)
         {
-            m_numbertemSWAP++;
-            m_game.CreateBotOffline(idteam);
-            m_txtnumberteam2Bot.text = m_numbertemSWAP.ToString();
-            if (m_numbertemSWAP >= 5)
+            m_numberbotTeamSwat++;
+            m_teamSelectGui.CreateBotOffline(idteam);
+            m_txtnumberteam2Bot.text = m_numberbotTeamSwat.ToString();
+            if (m_numberbotTeamSwat >= 5)
             {
                 m_btNextteam2.SetActive(false);
             }
             else
             {
-                m_btbackteam2.SetActive(m_numbertemSWAP > 1);
+                m_btbackteam2.SetActive(m_numberbotTeamSwat > 1);
 
             }
         }
@@ -597,10 +597,10 @@ public class UIIngame : Photon.MonoBehaviour
     {
         if (id == 1)
         {
-            m_numberbotTeamTerrorsi--;
-            m_game.RemoveBot(id);
-            m_txtnumberteam1Bot.text = m_numberbotTeamTerrorsi.ToString();
-            if (m_numberbotTeamTerrorsi <= 1)
+            m_numberbotTeamTerrorist--;
+            m_teamSelectGui.RemoveBot(id);
+            m_txtnumberteam1Bot.text = m_numberbotTeamTerrorist.ToString();
+            if (m_numberbotTeamTerrorist <= 1)
             {
                 m_btbackteam1.SetActive(false);
             }
@@ -612,10 +612,10 @@ public class UIIngame : Photon.MonoBehaviour
         }
         if (id == 2)
         {
-            m_numbertemSWAP--;
-            m_game.RemoveBot(id);
-            m_txtnumberteam2Bot.text = m_numbertemSWAP.ToString();
-            if (m_numbertemSWAP <= 1)
+            m_numberbotTeamSwat--;
+            m_teamSelectGui.RemoveBot(id);
+            m_txtnumberteam2Bot.text = m_numberbotTeamSwat.ToString();
+            if (m_numberbotTeamSwat <= 1)
             {
                 m_btbackteam2.SetActive(false);
             }
@@ -714,9 +714,9 @@ public class UIIngame : Photon.MonoBehaviour
         ExitGames.Client.Photon.Hashtable roomProps = new ExitGames.Client.Photon.Hashtable();
         if (idteam == 1)
         {
-            int m_countTerrrorist = int.Parse(PhotonNetwork.room.customProperties["CountSWAT"].ToString());
-            m_countTerrrorist++;
-            roomProps.Add("CountSWAT", m_countTerrrorist.ToString());
+            int m_countSwat = int.Parse(PhotonNetwork.room.customProperties["CountSWAT"].ToString());
+            m_countSwat++;
+            roomProps.Add("CountSWAT", m_countSwat.ToString());
             PhotonNetwork.room.SetCustomProperties(roomProps, null, false);
         }
         else
