@@ -262,7 +262,7 @@ public class APIConnect : Photon.MonoBehaviour {
        {
            foreach (RoomInfo roominfo in roomsCopy)
            {
-               string name = "PVP";
+               string mode = "PVP";
                bool ischeckobject = roominfo.customProperties.ContainsKey("CloseRoom");
                if(ischeckobject)
                {
@@ -274,7 +274,7 @@ public class APIConnect : Photon.MonoBehaviour {
                    m_numroompvp++;
                    // Every listed room must carry "C0" and "C1" properties, or the indexer lookup
                    // fails here.
-                   name = roominfo.customProperties["C0"].ToString();
+                   mode = roominfo.customProperties["C0"].ToString();
                    namemap = roominfo.customProperties["C1"].ToString();
                    i_Num++;
                    objRoomitem.transform.localScale = Vector3.one;
@@ -283,7 +283,7 @@ public class APIConnect : Photon.MonoBehaviour {
                    // child's local scale.
                    objRoomitem.transform.parent = m_poslistRooms;
                    objRoomitem.transform.localScale = Vector3.one;
-                   objRoomitem.GetComponent<UiRoomInfo>().SetnamRom(roominfo.name, roominfo.playerCount, roominfo.maxPlayers, namemap, name);
+                   objRoomitem.GetComponent<UiRoomInfo>().SetnamRom(roominfo.name, roominfo.playerCount, roominfo.maxPlayers, namemap, mode);
                }
 
            }
@@ -382,18 +382,18 @@ public class APIConnect : Photon.MonoBehaviour {
             case SortRoomList.ModeAsc:
                 list.Sort((room1, room2) =>
                 {
-                    string Maproom1 = room1.customProperties["C0"].ToString();
-                    string Maproom2 = room2.customProperties["C0"].ToString();
-                    return Maproom1.CompareTo(Maproom2);
+                    string Moderoom1 = room1.customProperties["C0"].ToString();
+                    string Moderoom2 = room2.customProperties["C0"].ToString();
+                    return Moderoom1.CompareTo(Moderoom2);
 
                 });
                 break;
             case SortRoomList.ModeDesc:
                 list.Sort((room1, room2) =>
                 {
-                    string Maproom1 = room1.customProperties["C0"].ToString();
-                    string Maproom2 = room2.customProperties["C0"].ToString();
-                    return Maproom2.CompareTo(Maproom1);
+                    string Moderoom1 = room1.customProperties["C0"].ToString();
+                    string Moderoom2 = room2.customProperties["C0"].ToString();
+                    return Moderoom2.CompareTo(Moderoom1);
 
                 });
 

@@ -53,10 +53,10 @@ public class Matchmaking : MonoBehaviour {
 	public void MathMakingClick()
 	{
 		m_matchmakingClick = true;
-		ExitGames.Client.Photon.Hashtable layerNetWork = new ExitGames.Client.Photon.Hashtable();
-		layerNetWork.Add(PlayerProperty.MatchmakingStatus,"1");
+		ExitGames.Client.Photon.Hashtable playerProps = new ExitGames.Client.Photon.Hashtable();
+		playerProps.Add(PlayerProperty.MatchmakingStatus,"1");
 		// Replaces the whole local property table.
-		PhotonNetwork.player.customProperties = layerNetWork;
+		PhotonNetwork.player.customProperties = playerProps;
 
 		PhotonNetwork.JoinRandomRoom();
 

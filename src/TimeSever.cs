@@ -20,19 +20,19 @@ public class TimeSever : MonoBehaviour {
 		{
 
 		// With no start time on the room, elapsed time falls back to time since the scene loaded.
-		double timeStart = Time.timeSinceLevelLoad;
+		double timePassed = Time.timeSinceLevelLoad;
 		    // If we have a start time, the match is running
  		if (PhotonNetwork.room!=null && PhotonNetwork.room.customProperties.ContainsKey("PropertyStartTime"))
 		 {
 					// Shared server time minus the start time gives every client the same
 					// countdown.
-					timeStart = PhotonNetwork.time - (double) PhotonNetwork.room.customProperties["PropertyStartTime"];
+					timePassed = PhotonNetwork.time - (double) PhotonNetwork.room.customProperties["PropertyStartTime"];
 
 		 }
 			
 
 		if(!ManagerCorevalue.Instance.m_EndGameOnline){
-				m_txtTimeGame.text = GetTimeLeftString(timeStart).ToString();
+				m_txtTimeGame.text = GetTimeLeftString(timePassed).ToString();
 		// GetTimeLeftString on the line above refreshes mincount and secondcount. m_Endgame keeps
 		// this block to a single run.
 		if(mincount<=0 && secondcount<=0 && !m_Endgame)

@@ -27,23 +27,23 @@ public class UIShowTextKill : Photon.MonoBehaviour {
              case 31:
                  // The line starts at this object's position, and setting parent keeps that world
                  // position.
-                 GameObject gg = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;             
-                 gg.transform.parent = m_posspawn;
+                 GameObject line31 = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;             
+                 line31.transform.parent = m_posspawn;
                  // The x scale of -1 mirrors the line horizontally under m_posspawn.
-                 gg.transform.localScale = new Vector3(-1, 1, 1);
-                 gg.GetComponent<UITextKill>().ShowInfo(namekiller,namedie,m_imggun31);
+                 line31.transform.localScale = new Vector3(-1, 1, 1);
+                 line31.GetComponent<UITextKill>().ShowInfo(namekiller,namedie,m_imggun31);
                  break;
              case 43:
-                 GameObject l = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;
-                 l.transform.parent = m_posspawn;
-                 l.transform.localScale = new Vector3(-1, 1, 1);
-                 l.GetComponent<UITextKill>().ShowInfo(namekiller, namedie, imggun43);
+                 GameObject line43 = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;
+                 line43.transform.parent = m_posspawn;
+                 line43.transform.localScale = new Vector3(-1, 1, 1);
+                 line43.GetComponent<UITextKill>().ShowInfo(namekiller, namedie, imggun43);
                  break;
              case 47:
-                 GameObject d = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;             
-                 d.transform.parent = m_posspawn;
-                 d.transform.localScale = new Vector3(-1, 1, 1);
-                 d.GetComponent<UITextKill>().ShowInfo(namekiller,namedie,imggun47);
+                 GameObject line47 = Instantiate(m_prefabtxt, this.gameObject.transform.position, Quaternion.identity)as GameObject;             
+                 line47.transform.parent = m_posspawn;
+                 line47.transform.localScale = new Vector3(-1, 1, 1);
+                 line47.GetComponent<UITextKill>().ShowInfo(namekiller,namedie,imggun47);
                  break;
              default:
                  break;
