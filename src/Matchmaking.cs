@@ -65,7 +65,6 @@ public class Matchmaking : MonoBehaviour {
 	public void Canncelmatchmaking()
 	{
 		m_matchmakingClick = false;
-		ExitGames.Client.Photon.Hashtable hashTeam = new ExitGames.Client.Photon.Hashtable();
 		// Clears every player property, not just the search flag.
 		PhotonNetwork.player.customProperties.Clear();
 	}

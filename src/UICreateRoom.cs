@@ -214,8 +214,7 @@ public class UICreateRoom : MonoBehaviour
     /// </summary>
     public void NextNumberBot()
     {
-        int Valuetemp = ManagerCorevalue.Instance.m_numberBotPVBot;
-        if (Valuetemp == 6)
+        if (ManagerCorevalue.Instance.m_numberBotPVBot == 6)
         {
             ManagerCorevalue.Instance.m_numberBotPVBot =0;
         }
@@ -227,8 +226,7 @@ public class UICreateRoom : MonoBehaviour
     /// </summary>
     public void BackNumberBot()
     {
-        int Valuetemp = ManagerCorevalue.Instance.m_numberBotPVBot;
-        if (Valuetemp == 1)
+        if (ManagerCorevalue.Instance.m_numberBotPVBot == 1)
         {
             ManagerCorevalue.Instance.m_numberBotPVBot = 7;
         }
