@@ -38,11 +38,11 @@ public class Game : Bs
             int m_idteam = 0;
             if (item.GetTeam() == PunTeams.Team.blue)
             {
-                m_idteam = 1;
+                m_idteam = (int)Team.Terrorists;
             }
             else if (item.GetTeam() == PunTeams.Team.red)
             {
-                m_idteam = 2;
+                m_idteam = (int)Team.CounterTerrorists;
             }
             m_board.CreatePlayerScore(m_idteam, item.name, 0, 0, 0, 0);
         }

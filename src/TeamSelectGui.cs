@@ -93,7 +93,7 @@ public class TeamSelectGui : Bs
     {
         for (int i = 0; i < m_number; i++)
         {
-            CreateBotOffline(1);
+            CreateBotOffline((int)Team.Terrorists);
         }
     }
 }
