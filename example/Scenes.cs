@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Builds the game's scenes as a scene load does: the tree inactive, every unset serialized
 /// reference field given its own child object named after the field, the links and data that the
-/// jobs need, then the whole tree activated.
+/// game needs, then the whole tree activated.
 /// </summary>
 public static class Scenes
 {
